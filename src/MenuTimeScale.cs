@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Resets time to normal speed and the physics step to 0.02 seconds when the menu loads.
+/// </summary>
+public class MenuTimeScale : MonoBehaviour 
+{
+
+	
+	void Awake () 
+	{
+		Time.timeScale = 1;
+		Time.fixedDeltaTime = 0.02f;
+	}
+	
+	/// <summary>
+	/// Unity does not call a method with this name by itself.
+	/// </summary>
+	void FixedUpdates () 
+	{
+		Time.timeScale = 1;
+	}
+}
