@@ -98,6 +98,7 @@ public class LevelControl : MonoBehaviour
 		if(show)
 		{
 			InputControl.lockControls = true;
+			IndicatorDistance.isShowingMap = true;
 			GameStatusChange(GameStatus.defaultStatus);
 		}
 		else
@@ -301,7 +302,6 @@ public class LevelControl : MonoBehaviour
 		GameObject CameraHolder  = Camera.main.transform.parent.gameObject;
 		
 		GameObject tempGameObject =new GameObject("Camera Parent");
-		CameraHolder.transform.parent = null;
 		
 		tempGameObject.transform.position = CameraHolder.transform.position;
 		tempGameObject.transform.rotation = CameraHolder.transform.rotation;

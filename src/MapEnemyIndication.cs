@@ -31,7 +31,7 @@ public class MapEnemyIndication : MonoBehaviour {
 
         print(offset);
 
-        // World x maps to indicator x and world z to indicator y with its sign flipped.
-        playerIndicator.position = new Vector3(OriginalIndicatorPosition.x + offset.x, OriginalIndicatorPosition.y - offset.z, OriginalIndicatorPosition.z);
+        // World x maps to indicator x and world z to indicator y.
+        playerIndicator.position = new Vector3(OriginalIndicatorPosition.x + offset.x, OriginalIndicatorPosition.y + offset.z, OriginalIndicatorPosition.z);
     }
 }

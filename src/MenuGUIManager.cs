@@ -55,8 +55,8 @@ public class MenuGUIManager : MonoBehaviour
 			if(PlayerPrefs.GetString("MenuWindow") == "Level")
 			{
                 HelpPanel.SetActive(false);
-				LiveView.SetActive (true);
-				MapView.SetActive (false);
+				LiveView.SetActive (false);
+				MapView.SetActive (true);
 				SettingsPanel.SetActive (false);
 			}
 			PlayerPrefs.DeleteKey("MenuWindow");

@@ -13,10 +13,7 @@ public class MenuTimeScale : MonoBehaviour
 		Time.fixedDeltaTime = 0.02f;
 	}
 	
-	/// <summary>
-	/// Unity does not call a method with this name by itself.
-	/// </summary>
-	void FixedUpdates () 
+	void FixedUpdate () 
 	{
 		Time.timeScale = 1;
 	}
