@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Loads the level picked on one of the menu's level maps.
+/// Loads the level picked on the menu's first level map.
 /// </summary>
 public class GUIlevelManager : MonoBehaviour
 {

@@ -1,23 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Loads the level picked on one of the menu's level maps.
+/// Loads the level picked on the menu's second level map.
 /// </summary>
-public class GUIlevelManager1 : MonoBehaviour
+public class GUIlevelManager1 : GUIlevelManager
 {
-	public static GUIlevelManager1 instance;
-	/// <summary>
-	/// Build index of the level picked on this map.
-	/// </summary>
-	public int selectedLevel;
+	public static new GUIlevelManager1 instance;
 
 	void Awake ()
 	{
 		instance = this;
-	}
-
-	public AsyncOperation loadSelectedLevel ()
-	{
-		return Application.LoadLevelAsync(selectedLevel);
 	}
 }

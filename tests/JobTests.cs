@@ -171,19 +171,23 @@ public class JobTests
 		Assert.True(holder.GetComponent<Animator>().enabled && Find("Main Camera").GetComponent<MotionBlur>().enabled);
 	}
 
-	[Fact]
-	public void J09_MissionClearsOnceEveryEnemyIsGone()
+	[Theory]
+	[InlineData(1)]
+	[InlineData(4)]
+	public void J09_MissionClearsOnceEveryEnemyIsGone(int levelCounter)
 	{
-		LevelControl control = Level();
+		Scenes.Boot(null, 1);
+		Find("Mission").GetComponent<MissionCompletionHandler>().levelCounter = levelCounter;
+		Engine.Frame();
 		Assert.Equal(3, PlayerPrefs.GetInt("TotalNoOfEnemis"));
 		Assert.Equal(3, PlayerPrefs.GetInt("NoOfEnemis"));
 		UnityEngine.Object.Destroy(Find("Enemy1"));
 		UnityEngine.Object.Destroy(Find("Enemy2"));
 		Engine.Wait(1);
-		Assert.Equal(GameStatus.Playing, control.gameStatus);
+		Assert.Equal(GameStatus.Playing, LevelControl.instance.gameStatus);
 		UnityEngine.Object.Destroy(Find("Enemy3"));
 		Engine.Wait(0.2f);
-		Assert.Equal(GameStatus.Clear, control.gameStatus);
+		Assert.Equal(GameStatus.Clear, LevelControl.instance.gameStatus);
 	}
 
 	[Fact]
@@ -378,21 +382,6 @@ public class JobTests
 		Assert.Equal(GameStatus.Playing, control.gameStatus);
 		mission.SendMessage("OnTriggerEnter", Find("Player").GetComponent<Collider>());
 		Assert.Equal(GameStatus.Clear, control.gameStatus);
-	}
-
-	[Fact]
-	public void MissionFourWaitsForEveryEnemy()
-	{
-		Scenes.Boot(null, 1);
-		Find("Mission").GetComponent<MissionCompletionHandler>().levelCounter = 4;
-		Engine.Frame();
-		UnityEngine.Object.Destroy(Find("Enemy1"));
-		UnityEngine.Object.Destroy(Find("Enemy2"));
-		Engine.Wait(1);
-		Assert.Equal(GameStatus.Playing, LevelControl.instance.gameStatus);
-		UnityEngine.Object.Destroy(Find("Enemy3"));
-		Engine.Wait(0.2f);
-		Assert.Equal(GameStatus.Clear, LevelControl.instance.gameStatus);
 	}
 
 	[Fact]
