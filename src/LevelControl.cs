@@ -191,15 +191,15 @@ public class LevelControl : MonoBehaviour
 
 				int KillCount = GameScores.instance.kills;
 				int HegadCount = GameScores.instance.headshots;
-				// Elapsed seconds, start time minus remaining time, truncated to an int for
-				// scoring.
-				float QuickCompateBonus = totalTime - fpsPlayerScript.Leveltimer;
+				// Remaining seconds, truncated to an int for scoring, so a quicker clear scores
+				// more.
+				float QuickCompateBonus = fpsPlayerScript.Leveltimer;
 				int intvalue= (int)QuickCompateBonus;
 
 
 			
-					// Score is 100 per kill, 150 per headshot and 10 per elapsed second; 5 kills,
-					// 2 headshots and 40 seconds give 500 + 300 + 400 = 1200.
+					// Score is 100 per kill, 150 per headshot and 10 per remaining second; 5 kills,
+					// 2 headshots and 80 seconds left give 500 + 300 + 800 = 1600.
 					totalGameScore=(KillCount*100)+(HegadCount*150)+(intvalue*10);
 
 					GameScoreText.text = ""+totalGameScore;

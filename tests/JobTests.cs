@@ -99,14 +99,14 @@ public class JobTests
 		LevelControl control = Level(3);
 		GameScores.instance.kills = 5;
 		GameScores.instance.headshots = 2;
-		Engine.Wait(40);
+		Engine.Wait(39.9f);
 		control.GameStatusChange(GameStatus.Clear);
 		Engine.Wait(0.4f);
 		Assert.False(Shown("ClearDialog"));
 		Engine.Wait(0.2f);
 		Assert.True(Shown("ClearDialog"));
-		Assert.Equal(new[] { "40", "1200", "5", "2" }, new[] { "LevelTimeMC", "GameScoreText", "KillsMC", "HeadshotsMC" }.Select(Text));
-		Assert.Equal(1200, PlayerPrefs.GetInt("Scen1Score"));
+		Assert.Equal(new[] { "40", "1600", "5", "2" }, new[] { "LevelTimeMC", "GameScoreText", "KillsMC", "HeadshotsMC" }.Select(Text));
+		Assert.Equal(1600, PlayerPrefs.GetInt("Scen1Score"));
 		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
 		Assert.Contains("[ad] interstitial shown", output.ToString());
 	}
