@@ -10,7 +10,7 @@ public class LevelControl : MonoBehaviour
     public GameStatus gameStatus;
     public GameObject playDialog,joystick,pauseDialog,clearDialog,failedDialog, levelLoadingObj,Radar;
 
-	float pausedTime,totalTime=0;
+	float savedTimeScale,totalTime=0;
 	AsyncOperation level;
 
 	/// <summary>
@@ -34,14 +34,18 @@ public class LevelControl : MonoBehaviour
 	
 	void Start () 
     {
-		pausedTime = Time.timeScale;
+		savedTimeScale = Time.timeScale;
 		// Post-increment passes the old value and then steps the field, so the stored status
 		// already differs from the one requested and the guard in GameStatusChange lets it
 		// through.
 		GameStatusChange(gameStatus++);
         // Level timer value at start, used later to work out elapsed time as start minus
         // remaining.
-        totalTime = fpsPlayerScript.Leveltimer; } public Text Timetext; public Text LevelTime,LevelTimeMC,GameScoreText;
+        totalTime = fpsPlayerScript.Leveltimer;
+    }
+
+    public Text Timetext;
+    public Text LevelTime,LevelTimeMC,GameScoreText;
 
 	void Update () 
     {
@@ -68,7 +72,7 @@ public class LevelControl : MonoBehaviour
 			levelLoadingObj.GetComponentInChildren<Slider>().value = level.progress;
 		if (fpsPlayerScript.hitPoints > 0 && fpsPlayerScript.Leveltimer>0) {
 
-			Timetext.text = ( fpsPlayerScript.Leveltimer).ToString("f0");
+			Timetext.text = fpsPlayerScript.Leveltimer.ToString("f0");
 		} 
     }
 
@@ -86,11 +90,9 @@ public class LevelControl : MonoBehaviour
         float minutes = Mathf.Floor(levelTimer / 60);
         float seconds = Mathf.Floor(levelTimer % 60);
 
-        string minText = System.String.Empty, secText = System.String.Empty;
-
-        minText = (minutes < 10) ? ("0") : System.String.Empty;
-        secText = (seconds < 10) ? ("0") : System.String.Empty;
-        return System.String.Empty + minText + minutes + ":" + secText + seconds ;
+        string minText = (minutes < 10) ? "0" : System.String.Empty;
+        string secText = (seconds < 10) ? "0" : System.String.Empty;
+        return minText + minutes + ":" + secText + seconds;
     }
 
 	public void MapButton_Click(bool show)
@@ -190,17 +192,16 @@ public class LevelControl : MonoBehaviour
                 Radar.SetActive (false);
 
 				int KillCount = GameScores.instance.kills;
-				int HegadCount = GameScores.instance.headshots;
+				int HeadshotCount = GameScores.instance.headshots;
 				// Remaining seconds, truncated to an int for scoring, so a quicker clear scores
 				// more.
-				float QuickCompateBonus = fpsPlayerScript.Leveltimer;
-				int intvalue= (int)QuickCompateBonus;
+				int remainingSeconds = (int)fpsPlayerScript.Leveltimer;
 
 
 			
 					// Score is 100 per kill, 150 per headshot and 10 per remaining second; 5 kills,
 					// 2 headshots and 80 seconds left give 500 + 300 + 800 = 1600.
-					totalGameScore=(KillCount*100)+(HegadCount*150)+(intvalue*10);
+					totalGameScore=(KillCount*100)+(HeadshotCount*150)+(remainingSeconds*10);
 
 					GameScoreText.text = ""+totalGameScore;
 
@@ -212,11 +213,11 @@ public class LevelControl : MonoBehaviour
 			// the second.
 			if(Application.loadedLevel <=5){
 				
-			 	PlayerPrefs.SetInt("Scen1Score",(PlayerPrefs.GetInt("Scen1Score"))+totalGameScore);
+			 	PlayerPrefs.SetInt("Scen1Score",PlayerPrefs.GetInt("Scen1Score")+totalGameScore);
 
 			}else{
 				
-			 	PlayerPrefs.SetInt("Scen2Score",(PlayerPrefs.GetInt("Scen2Score"))+totalGameScore);
+			 	PlayerPrefs.SetInt("Scen2Score",PlayerPrefs.GetInt("Scen2Score")+totalGameScore);
 			}
 
 		
@@ -301,13 +302,13 @@ public class LevelControl : MonoBehaviour
 		// so the death animation plays relative to where the camera was.
 		GameObject CameraHolder  = Camera.main.transform.parent.gameObject;
 		
-		GameObject tempGameObject =new GameObject("Camera Parent");
+		GameObject CameraParent =new GameObject("Camera Parent");
 		
-		tempGameObject.transform.position = CameraHolder.transform.position;
-		tempGameObject.transform.rotation = CameraHolder.transform.rotation;
-		tempGameObject.transform.parent = CameraHolder.transform.parent;
+		CameraParent.transform.position = CameraHolder.transform.position;
+		CameraParent.transform.rotation = CameraHolder.transform.rotation;
+		CameraParent.transform.parent = CameraHolder.transform.parent;
 		
-		CameraHolder.transform.parent = tempGameObject.transform;
+		CameraHolder.transform.parent = CameraParent.transform;
 		
 		CameraHolder.GetComponent<Animator>().enabled = true;
 		CameraHolder.transform.GetChild(0).gameObject.GetComponent<MotionBlur>().enabled = true;
@@ -428,10 +429,10 @@ public class LevelControl : MonoBehaviour
 		// scale.
 		if(Time.timeScale>0 && pause)
 		{
-			pausedTime = Time.timeScale;
+			savedTimeScale = Time.timeScale;
 			Time.timeScale = 0;
 		}
 		else
-			Time.timeScale = pausedTime;
+			Time.timeScale = savedTimeScale;
 	}
 }
