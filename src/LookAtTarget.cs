@@ -17,7 +17,7 @@ public class LookAtTarget : MonoBehaviour {
         {
 			// Turns only around the vertical axis by flattening the target to this object's
 			// height; the object's back faces the target.
-			transform.rotation = Quaternion.FromToRotation(-Vector3.forward, ((new Vector3(target[index].position.x,transform.position.y,target[index].position.z)) - transform.position).normalized);
+			transform.rotation = Quaternion.FromToRotation(-Vector3.forward, (new Vector3(target[index].position.x,transform.position.y,target[index].position.z) - transform.position).normalized);
         }
     }
 	

@@ -31,7 +31,7 @@ public class MenuGUIManager : MonoBehaviour
 	void Start ()
 	{
 		instance = this;
-		bool status = (MyAudioSettings.soundEffects ==1)?true: false;
+		bool status = MyAudioSettings.soundEffects ==1;
 		
 		soundOff.SetActive(!status);
 		soundOn.SetActive(status);
@@ -39,7 +39,7 @@ public class MenuGUIManager : MonoBehaviour
 		soundOffSetting.SetActive(!status);
 		soundOnSetting.SetActive(status);
 		
-		status = (MyAudioSettings.background ==1)?true: false;
+		status = MyAudioSettings.background ==1;
 		
 		musicOff.SetActive(!status);
 		musicOn.SetActive(status);

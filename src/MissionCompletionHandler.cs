@@ -28,15 +28,15 @@ public class MissionCompletionHandler : MonoBehaviour {
         bool keepRunning = true;
         while (keepRunning)
         {
-            int tempCount = 0;
+            int aliveCount = 0;
             foreach(GameObject enemy in Enemies)
             {
                 // Destroyed enemies test false, so the loop ends once every entry is gone, checked
                 // every 0.1 seconds.
                 if(enemy)
-                    tempCount ++;
+                    aliveCount ++;
             }
-            if (tempCount <= 0)
+            if (aliveCount <= 0)
             {
                 keepRunning = false;
             }
@@ -57,13 +57,13 @@ public class MissionCompletionHandler : MonoBehaviour {
         bool keepRunning = true;
         while (keepRunning)
         {
-            int tempCount = 0;
+            int aliveCount = 0;
             foreach (GameObject enemy in Enemies)
             {
                 if (enemy)
-                    tempCount++;
+                    aliveCount++;
             }
-            if (tempCount <= 0)
+            if (aliveCount <= 0)
             {
                 keepRunning = false;
             }

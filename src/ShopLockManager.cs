@@ -44,15 +44,15 @@ public class ShopLockManager : MonoBehaviour
 	#region Coroutines
 	IEnumerator scrollSlow(bool up)
 	{
-		float scrol=0;
+		float step=0;
 		// Runs 101 steps of 0.01 each, 0.02 seconds apart, about two seconds in all; the scrollbar
 		// clamps to its 0 to 1 range.
-		while(scrol<=100)
+		while(step<=100)
 		{
 			if(up)
 				sb.value+=0.01f;
 			else sb.value-=0.01f;
-			scrol+=1;
+			step+=1;
 			yield return new WaitForSeconds(0.02f);	
 		}
 	}
