@@ -51,7 +51,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J01_LevelStartShowsPlayDialogAndTimer()
+	public void LevelStartShowsPlayDialogAndTimer()
 	{
 		Level();
 		Assert.True(Shown("PlayDialog") && Shown("Joystick"));
@@ -63,7 +63,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J02_EscapePausesAndResumesAtTheSavedScale()
+	public void EscapePausesAndResumesAtTheSavedScale()
 	{
 		Level();
 		Time.timeScale = 0.5f;
@@ -78,7 +78,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J03_MapLocksControlsUntilAClickOrEscape()
+	public void MapLocksControlsUntilAClickOrEscape()
 	{
 		LevelControl control = Level();
 		control.MapButton_Click(true);
@@ -94,7 +94,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J04_ClearScoresAndRecordsProgress()
+	public void ClearScoresAndRecordsProgress()
 	{
 		LevelControl control = Level(3);
 		GameScores.instance.kills = 5;
@@ -112,7 +112,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J05_FailedDialogAfterThreeSeconds()
+	public void FailedDialogAfterThreeSeconds()
 	{
 		LevelControl control = Level();
 		GameScores.instance.kills = 3;
@@ -128,7 +128,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J06_LoadsRestartNextLevelAndHome()
+	public void LoadsRestartNextLevelAndHome()
 	{
 		LevelControl control = Level(3);
 		Engine.Press(KeyCode.Escape);
@@ -150,7 +150,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J07_RateClicksAndOpensTheStore()
+	public void RateClicksAndOpensTheStore()
 	{
 		Level().Rate_Click();
 		Assert.Contains("[sound] Click plays", output.ToString());
@@ -158,7 +158,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J08_DeathPutsACameraParentUnderTheOldParent()
+	public void DeathPutsACameraParentUnderTheOldParent()
 	{
 		Level();
 		Transform holder = Find("CameraHolder").transform;
@@ -174,7 +174,7 @@ public class JobTests
 	[Theory]
 	[InlineData(1)]
 	[InlineData(4)]
-	public void J09_MissionClearsOnceEveryEnemyIsGone(int levelCounter)
+	public void MissionClearsOnceEveryEnemyIsGone(int levelCounter)
 	{
 		Scenes.Boot(null, 1);
 		Find("Mission").GetComponent<MissionCompletionHandler>().levelCounter = levelCounter;
@@ -191,7 +191,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_ShopLocksUnownedWeaponsAndScrolls()
+	public void ShopLocksUnownedWeaponsAndScrolls()
 	{
 		Level();
 		Engine.Press(KeyCode.Escape);
@@ -207,7 +207,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_IndicatorFollowsGroundMovement()
+	public void IndicatorFollowsGroundMovement()
 	{
 		Level();
 		Find("Map").SetActive(true);
@@ -220,7 +220,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_LookAtTargetTurnsItsBackAndSkipsDestroyedTargets()
+	public void LookAtTargetTurnsItsBackAndSkipsDestroyedTargets()
 	{
 		Level();
 		Transform enemy = Find("Enemy1").transform;
@@ -237,7 +237,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_RotationLerpTurnsAndMovesByItsFractions()
+	public void RotationLerpTurnsAndMovesByItsFractions()
 	{
 		Level();
 		Transform follower = Find("Follower").transform;
@@ -248,7 +248,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_MenuStartShowsSavedSettingsAndTheLevelMapOnce()
+	public void MenuStartShowsSavedSettingsAndTheLevelMapOnce()
 	{
 		Menu();
 		PlayerPrefs.SetInt("SFX", 0);
@@ -264,7 +264,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_MenuPanelsAndEscapeWalkBack()
+	public void MenuPanelsAndEscapeWalkBack()
 	{
 		MenuGUIManager gui = Menu();
 		gui.MenuStartButton_Click();
@@ -288,7 +288,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_SoundAndMusicTogglesSaveAndSwitchIcons()
+	public void SoundAndMusicTogglesSaveAndSwitchIcons()
 	{
 		MenuGUIManager gui = Menu();
 		gui.MenuSound_click(false);
@@ -303,7 +303,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J17_LevelSelectLoadsFromTheShownMap()
+	public void LevelSelectLoadsFromTheShownMap()
 	{
 		MenuGUIManager gui = Menu();
 		gui.MenuStartButton_Click();
@@ -324,7 +324,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J18_MenuKeepsTimeRunning()
+	public void MenuKeepsTimeRunning()
 	{
 		Level();
 		Time.timeScale = 0;
@@ -337,7 +337,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J19_AudioSettingsLoadAndSoundsPlay()
+	public void AudioSettingsLoadAndSoundsPlay()
 	{
 		Menu();
 		PlayerPrefs.SetInt("SFX", 0);
